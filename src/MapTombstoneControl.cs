@@ -1,0 +1,11 @@
+using UnityEngine;
+
+public class MapTombstoneControl : MonoBehaviour {
+	public Tombstone _tombstone;
+	
+	// Use this for initialization
+	void Start () {
+	
+	}
+	
+}
