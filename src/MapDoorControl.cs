@@ -15,8 +15,7 @@ public class MapDoorControl : MonoBehaviour {
 
 	// Use this for initialization
 	void Start () {
-		// Start destroys this object at once, so the door only lasts until its first frame.
-		Destroy (gameObject);
+		
 	}
 	
 	// Update is called once per frame

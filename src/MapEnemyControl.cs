@@ -174,7 +174,7 @@ public class MapEnemyControl : MonoBehaviour {
 			break;
 		case MoveDir.Right:
 			_pos.x += _dir;
-			_draw.transform.localScale = new Vector3(-_dir, 1, 1);
+			_draw.transform.localScale = new Vector3(_dir, 1, 1);
 			_last_move_dir = _dir==1?MoveDir.Right:MoveDir.Left;
 			break;
 		}

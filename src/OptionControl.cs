@@ -172,12 +172,6 @@ public class OptionControl : MonoBehaviour {
 	public IEnumerator OnChangeFreeDiamond(){
 		_freediamond=!_freediamond;
 		_freediamond_inside.SetActive(_freediamond);
-		// This switch also resumes or stops background music, the same as the music switch.
-		if(_freediamond){
-			SoundManager.Instance.ResumeBackGround();
-		}else{
-			SoundManager.Instance.StopBackGround();
-		}
 		// Saved inverted: on means the setting should keep showing.
 		DataControl.Instance.SetNeverShowFreeDiamond(!_freediamond);
 		yield break;

@@ -1,0 +1,11 @@
+public enum DoorType {
+	OpenAnywhere,
+	OpenFromDownward,
+	OpenFromUpward,
+	OpenFromLeft,
+	OpenFromRight,
+	OpenWithKeyGold,
+	OpenWithKeySilver,
+	OpenWithKeyCopper,
+	Opened
+}

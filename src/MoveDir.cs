@@ -1,0 +1,7 @@
+public enum MoveDir {
+	NotMove,
+	Up,
+	Down,
+	Left,
+	Right
+}

@@ -1,0 +1,8 @@
+public enum TileType {
+	Normal,
+	Block,
+	LadderDown,
+	LadderUp,
+	TransportOut,
+	TransportIn
+}
