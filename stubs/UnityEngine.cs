@@ -33,6 +33,7 @@ namespace UnityEngine {
 					DestroyImmediate(child.gameObject);
 				}
 				go.transform.parent= null;
+				go._components.ForEach(c => c._destroyed= true);
 				GameObject._all.Remove(go);
 			}else if(obj is Component c){
 				c.gameObject._components.Remove(c);
