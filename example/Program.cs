@@ -87,6 +87,8 @@ public static class Scene {
 		chest.AddComponent<MapJiTanControl>();
 
 		Obj("Kill").AddComponent<MapKillControl>();
+		Obj("Item", null, 600, 100).AddComponent<MapItemControl>()._invoke_func= "GetKey";
+		Obj("Tombstone", null, 600, 300).AddComponent<MapTombstoneControl>()._tombstone= new Tombstone();
 
 		GameObject pet= Obj("Pet", null, 0, -300);
 		BattlePet petCtrl= pet.AddComponent<BattlePet>();

@@ -30,7 +30,7 @@ public class GiftCodeServer : IDisposable {
 			HttpListenerContext ctx;
 			try{
 				ctx= _listener.GetContext();
-			}catch(HttpListenerException){
+			}catch(Exception){
 				return;
 			}
 			string code= Uri.UnescapeDataString(ctx.Request.Url.AbsolutePath.Substring(1));

@@ -248,8 +248,7 @@ namespace UnityEngine {
 	}
 
 	public static class Random {
-		private static System.Random _random= new System.Random();
-		public static void InitState(int seed){ _random= new System.Random(seed); }
+		private static readonly System.Random _random= new System.Random();
 		public static int Range(int min, int max){ return _random.Next(min, max); }
 		public static float Range(float min, float max){ return min+(float)_random.NextDouble()*(max-min); }
 	}
