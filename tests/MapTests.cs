@@ -213,14 +213,18 @@ public class MapTests {
 		Assert.Equal(new[]{ "200", "150", "99" }, OpenJiTanControl.Instance._items.Select(i => i._price.text));
 	}
 
+	private static Transform LoadedMap(){
+		Game.Build("map1.png");
+		Scene.Start();
+		Game.Send("MapEditor", "Load_All_png_map");
+		return Scene.Find("map1").transform;
+	}
+
 	// map1.png, bottom row first: ladder down, normal, block / normal, other colour, normal /
 	// block, ladder up, block.
 	[Fact]
 	public void PngMapBecomesOneTilePerPixelByColour(){
-		Game.Build("map1.png");
-		Scene.Start();
-		Game.Send("MapEditor", "Load_All_png_map");
-		Transform map= Scene.Find("map1").transform;
+		Transform map= LoadedMap();
 		Assert.Equal(9, map.childCount);
 		foreach(TileControl tile in map.GetComponentsInChildren<TileControl>()){
 			int x= (int)tile._pos.x, y= (int)tile._pos.y;
@@ -231,10 +235,7 @@ public class MapTests {
 
 	[Fact]
 	public void TilesBecomeAtlasSpritesByType(){
-		Game.Build("map1.png");
-		Scene.Start();
-		Game.Send("MapEditor", "Load_All_png_map");
-		Transform map= Scene.Find("map1").transform;
+		Transform map= LoadedMap();
 		map.GetChild(1).GetComponent<TileControl>()._type= TileType.TransportOut;
 		GameObject underEnemy= new GameObject("UnderEnemy");
 		underEnemy.transform.parent= Scene.Find("Enemy").transform;
