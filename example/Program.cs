@@ -233,17 +233,18 @@ public static class Program {
 		string line;
 		while((line= Console.ReadLine())!=null){
 			string[] words= line.Trim().Split(' ', 3);
+			GameObject target= Scene.Find(words[0]);
 			if(words[0]=="type"){
 				UIInput input= Object.FindObjectsOfType(typeof(GameObject)).Select(g => ((GameObject)g).GetComponent<UIInput>()).FirstOrDefault(i => i!=null && i.isSelected);
 				if(input!=null){
 					input.value= words.Length>1 ? line.Trim().Substring(5) : "";
 				}
-			}else if(words.Length<2 || Scene.Find(words[0])==null){
+			}else if(words.Length<2 || target==null){
 				Console.WriteLine("no such object: "+line);
 				continue;
 			}else{
 				try{
-					Scene.Find(words[0]).SendMessage(words[1], words.Length>2 ? (object)Scene.Find(words[2]) ?? words[2] : null);
+					target.SendMessage(words[1], words.Length>2 ? (object)Scene.Find(words[2]) ?? words[2] : null);
 				}catch(Exception e){
 					Console.WriteLine("error: "+(e.InnerException ?? e).Message);
 				}

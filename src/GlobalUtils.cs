@@ -10,12 +10,16 @@ public static class GlobalUtils {
 		WechatSDK.Share(timeline);
 		if(CanGetDiamondByShare()){
 			DataControl.Instance.AddDiamond(_share_reward);
-			PlayerPrefs.SetString("share_day", System.DateTime.Today.ToString("yyyy-MM-dd"));
+			PlayerPrefs.SetString("share_day", Today());
 			OptionControl.Instance.RefreshShareRedDot();
 		}
 	}
 
 	public static bool CanGetDiamondByShare(){
-		return PlayerPrefs.GetString("share_day")!=System.DateTime.Today.ToString("yyyy-MM-dd");
+		return PlayerPrefs.GetString("share_day")!=Today();
+	}
+
+	private static string Today(){
+		return System.DateTime.Today.ToString("yyyy-MM-dd");
 	}
 }
