@@ -75,7 +75,7 @@ public class MapEditor : MonoBehaviour {
 			obj=_tile_ladder_up_obj;
 		}
 		
-		GameObject tile_obj= Instantiate(obj) as GameObject;
+		GameObject tile_obj= Instantiate(obj);
 		tile_obj.transform.parent= parent;
 		// Pixel (x, y) sits at (x*100, y*100), matching the 100-unit tile size used elsewhere.
 		tile_obj.transform.localPosition=new Vector3(pos.x*100, pos.y*100, 0);

@@ -20,7 +20,7 @@ public class Utils : MonoBehaviour {
 	}
 
 	public GameObject QuickInstantiate(GameObject prefab, Transform parent){
-		GameObject obj= Instantiate(prefab) as GameObject;
+		GameObject obj= Instantiate(prefab);
 		obj.transform.parent= parent;
 		obj.transform.localPosition= Vector3.zero;
 		obj.transform.localScale= Vector3.one;

@@ -42,8 +42,8 @@ namespace UnityEngine {
 		}
 
 		// Copies the object, its components and children; references are not remapped.
-		public static Object Instantiate(Object original){
-			GameObject src= (GameObject)original;
+		public static T Instantiate<T>(T original) where T : Object{
+			GameObject src= original as GameObject;
 			GameObject copy= new GameObject(src.name+"(Clone)");
 			copy._active= src._active;
 			copy._components.Clear();
@@ -59,9 +59,9 @@ namespace UnityEngine {
 				}
 			}
 			foreach(Transform child in src.transform._children){
-				((GameObject)Instantiate(child.gameObject)).transform.parent= copy.transform;
+				Instantiate(child.gameObject).transform.parent= copy.transform;
 			}
-			return copy;
+			return copy as T;
 		}
 
 		// Like the engine, finds only objects active in the hierarchy.
