@@ -44,13 +44,13 @@ public class OpenJiTanControl : MonoBehaviour {
 		_jitan= jitan;
 		// Expects at least three prices and items on the chest and three item slots.
 		for(int i=0; i<3; i++){
-			float finalPreci= jitan._random_prices[i];
+			float finalPrice= jitan._random_prices[i];
 			if(MapControl.Instance.GetPetSkillCurrentValue(PetSkill.SkillType.KanJia) > 0){
 				// The pet skill value is a percent discount, e.g. price 200 with value 25 becomes
 				// 150; the int cast below drops any fraction.
-				finalPreci = (float)(finalPreci * (100.0f-MapControl.Instance.GetPetSkillCurrentValue(PetSkill.SkillType.KanJia))/100.0f);
+				finalPrice = finalPrice * (100.0f-MapControl.Instance.GetPetSkillCurrentValue(PetSkill.SkillType.KanJia))/100.0f;
 			}
-			_items[i].Setup(_jitan._random_items[i], (int)finalPreci);
+			_items[i].Setup(_jitan._random_items[i], (int)finalPrice);
 		}
 
 		_open_jitan_dlg.SetActive(true);
