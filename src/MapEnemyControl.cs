@@ -85,13 +85,13 @@ public class MapEnemyControl : MonoBehaviour {
 									switch(_type){
 									case MapEnemyType.Gold:
 										label.color= new Color(255.0f/255.0f, 215.0f/255.0f, 0.0f/255.0f);
-										GameObject shadery=Utils.Instance.QuickInstantiate(TileManager.Instance._shader_yellow_obj, transform);
-										shadery.transform.localScale= TileManager.Instance._shader_yellow_obj.transform.localScale;
+										GameObject shader_yellow=Utils.Instance.QuickInstantiate(TileManager.Instance._shader_yellow_obj, transform);
+										shader_yellow.transform.localScale= TileManager.Instance._shader_yellow_obj.transform.localScale;
 										break;
 									case MapEnemyType.Rare:
 										label.color= new Color(119.0f/255.0f, 92.0f/255.0f, 145.0f/255.0f);
-										GameObject shaderp=Utils.Instance.QuickInstantiate(TileManager.Instance._shader_purple_obj, transform);
-										shaderp.transform.localScale= TileManager.Instance._shader_purple_obj.transform.localScale;
+										GameObject shader_purple=Utils.Instance.QuickInstantiate(TileManager.Instance._shader_purple_obj, transform);
+										shader_purple.transform.localScale= TileManager.Instance._shader_purple_obj.transform.localScale;
 										break;
 									case MapEnemyType.Blue:
 										label.color= new Color(45.0f/255.0f, 76.0f/255.0f, 130.0f/255.0f);
